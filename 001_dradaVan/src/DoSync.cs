@@ -1,0 +1,4 @@
+namespace dradaVan
+{
+    public delegate void DoSync();
+}

@@ -1,0 +1,11 @@
+namespace dradaVan
+{
+    class User
+    {
+        #region construction
+        private User()
+        {
+        }
+        #endregion construction
+    }
+}
