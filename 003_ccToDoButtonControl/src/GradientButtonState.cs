@@ -1,0 +1,10 @@
+namespace ccToDoButtonControl
+{
+    public enum GradientButtonState
+    {
+        Normal,
+        Highlighted,
+        Pressed,
+        Disabled
+    }
+}
