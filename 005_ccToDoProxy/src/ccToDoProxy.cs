@@ -177,17 +177,17 @@ namespace ccToDoProxy {
                                         byte[] xmlData);
 
         /// <summary>
-        /// Both name arrays are kept as UTF-8 bytes so every native call reuses them without
+        /// Both name arrays are kept as NUL-terminated UTF-8 so every native call reuses them without
         /// re-encoding. The result of InitDb is not checked, so a failure to open the database
         /// shows up only on later calls.
         /// </summary>
         public ccToDoBL(string databasename, string username)
         {
-            m_username = Encoding.UTF8.GetBytes(username);
+            m_username = Encoding.UTF8.GetBytes(username + "\0");
             // The database file lives in a ccToDo folder under the roaming application data
             // directory.
             string path = GetUserDatabasePath(databasename);
-            m_dbname = Encoding.UTF8.GetBytes(path);
+            m_dbname = Encoding.UTF8.GetBytes(path + "\0");
             ccToDo_InitDb(m_dbname);
         }
 
@@ -196,9 +196,9 @@ namespace ccToDoProxy {
         /// </summary>
         public void AddUserEmail(List<string> emails)
         {
-            // Each address is sent as UTF-8 bytes, in list order.
+            // Each address is sent as NUL-terminated UTF-8 bytes, in list order.
             foreach (string email in emails) {
-                if (ccToDo_AddUserEmail(m_dbname, m_username, Encoding.UTF8.GetBytes(email)) != 0)
+                if (ccToDo_AddUserEmail(m_dbname, m_username, Encoding.UTF8.GetBytes(email + "\0")) != 0)
                     throw new System.Exception("Failed to add email address: " + email);
             }
         }
@@ -219,9 +219,9 @@ namespace ccToDoProxy {
             // Output buffer. The new task's id is written here by the library and returned as a
             // string.
             TaskId tid = new TaskId();
-            // Only the year, month and day of the date are sent. Null text fields make
-            // UTF8.GetBytes throw before the native call.
-            if (ccToDo_AddTask(m_dbname, m_username, Encoding.UTF8.GetBytes(taskData.what), taskData.when.Year, taskData.when.Month, taskData.when.Day, Encoding.UTF8.GetBytes(taskData.notes), Encoding.UTF8.GetBytes(taskData.who), tid) != 0)
+            // Only the year, month and day of the date are sent. Text fields go as NUL-terminated
+            // UTF-8, a null one as an empty string.
+            if (ccToDo_AddTask(m_dbname, m_username, Encoding.UTF8.GetBytes(taskData.what + "\0"), taskData.when.Year, taskData.when.Month, taskData.when.Day, Encoding.UTF8.GetBytes(taskData.notes + "\0"), Encoding.UTF8.GetBytes(taskData.who + "\0"), tid) != 0)
                 throw new System.Exception("Failed to add task");
             return TaskIdToString(tid);
         }
@@ -230,9 +230,8 @@ namespace ccToDoProxy {
         {
             TaskData taskData = DataToTaskData(myData);
             TaskId tid = new TaskId();
-            // Same as AddTask, with tags sent as UTF-8 as well. A null tags value throws before
-            // the call.
-            if (ccToDo_AddTaskWithTag(m_dbname, m_username, Encoding.UTF8.GetBytes(taskData.what), taskData.when.Year, taskData.when.Month, taskData.when.Day, Encoding.UTF8.GetBytes(taskData.notes), Encoding.UTF8.GetBytes(taskData.who), tid, Encoding.UTF8.GetBytes(taskData.tags)) != 0)
+            // Same as AddTask, with the tags sent the same way.
+            if (ccToDo_AddTaskWithTag(m_dbname, m_username, Encoding.UTF8.GetBytes(taskData.what + "\0"), taskData.when.Year, taskData.when.Month, taskData.when.Day, Encoding.UTF8.GetBytes(taskData.notes + "\0"), Encoding.UTF8.GetBytes(taskData.who + "\0"), tid, Encoding.UTF8.GetBytes(taskData.tags + "\0")) != 0)
                 throw new System.Exception("Failed to add task");
             return TaskIdToString(tid);
 
@@ -263,7 +262,7 @@ namespace ccToDoProxy {
         public void UpdateTaskWhat(string tid, string what)
         {
             TaskId taskId = StringToTaskId(tid);
-            if (ccToDo_UpdateWhatOnTask(m_dbname, m_username, taskId, Encoding.UTF8.GetBytes(what)) != 0)
+            if (ccToDo_UpdateWhatOnTask(m_dbname, m_username, taskId, Encoding.UTF8.GetBytes(what + "\0")) != 0)
                 throw new System.Exception("Failed to update what on task");
         }
 
@@ -281,21 +280,21 @@ namespace ccToDoProxy {
         public void UpdateTaskWho(Data myData)
         {
             TaskData taskData = DataToTaskData(myData);
-            if (ccToDo_UpdateWhoOnTask(m_dbname, m_username, taskData.taskId, Encoding.UTF8.GetBytes(taskData.who)) != 0)
+            if (ccToDo_UpdateWhoOnTask(m_dbname, m_username, taskData.taskId, Encoding.UTF8.GetBytes(taskData.who + "\0")) != 0)
                 throw new System.Exception("Failed to update who on task");
         }
 
         public void UpdateTaskNotes(string tid, string notes)
         {
             TaskId taskId = StringToTaskId(tid);
-            if (ccToDo_UpdateNotesOnTask(m_dbname, m_username, taskId, Encoding.UTF8.GetBytes(notes)) != 0)
+            if (ccToDo_UpdateNotesOnTask(m_dbname, m_username, taskId, Encoding.UTF8.GetBytes(notes + "\0")) != 0)
                 throw new System.Exception("Failed to update notes on task");
         }
 
         public void UpdateTaskTags(string tid, string tags)
         {
             TaskId taskId = StringToTaskId(tid);
-            if (ccToDo_UpdateTagsOnTask(m_dbname, m_username, taskId, Encoding.UTF8.GetBytes(tags)) != 0)
+            if (ccToDo_UpdateTagsOnTask(m_dbname, m_username, taskId, Encoding.UTF8.GetBytes(tags + "\0")) != 0)
                 throw new System.Exception("Failed to update tags on task");
         }
 
@@ -352,7 +351,7 @@ namespace ccToDoProxy {
         {
             List<string> result = new List<string>();
             int int_done = (done ? 1 : 0);
-            IntPtr res = ccToDo_GetTaskIdsForTag(m_dbname, m_username, when.Year, when.Month, when.Day, int_done, Encoding.UTF8.GetBytes(tag));
+            IntPtr res = ccToDo_GetTaskIdsForTag(m_dbname, m_username, when.Year, when.Month, when.Day, int_done, Encoding.UTF8.GetBytes(tag + "\0"));
             if (res.ToInt32() != 0) {
                 int num = ccToDo_GetNumTaskIds(res);
                 for (int i = 0; i < num; i++) {
@@ -473,8 +472,8 @@ namespace ccToDoProxy {
         public bool Import(string xmlDoc)
         {
             bool result = false;
-            // The XML is sent as UTF-8 bytes. A native result of 0 counts as success.
-            byte[] buffer = Encoding.UTF8.GetBytes(xmlDoc);
+            // The pulled text is sent as NUL-terminated UTF-8. A native result of 0 counts as success.
+            byte[] buffer = Encoding.UTF8.GetBytes(xmlDoc + "\0");
             if (ccToDo_Import(m_dbname, m_username, buffer) == 0)
                 result = true;
             return result;
