@@ -36,20 +36,20 @@ namespace dradaVan
      
         // User interface related variables
         SysTrayNotification sysTrayNotification = null;
-        dradaVanViewTaskForm.ViewTaskForm viewTaskForm = null;
-        dradaVanAddEditTaskForm.AddEditTaskForm addEditTaskForm = null;
+        ccToDoViewTaskForm.ViewTaskForm viewTaskForm = null;
+        ccToDoAddEditTaskForm.AddEditTaskForm addEditTaskForm = null;
         dradaVanLoginForm.LoginForm loginForm = null;
         dradaVanSignupForm.SignupForm signupForm = null;
-        dradaVanMessageDialog.MessageDialog dialog = null;
+        ccToDoMessageDialog.MessageDialog dialog = null;
 
-        public dradaVanProxy.dradaVanBL dradaVanInterface = null;
+        public ccToDoProxy.ccToDoBL dradaVanInterface = null;
         bool loggedIn = false;
         int numTasks = 0;
         int numNewTasks = 0;
 
         System.Windows.Forms.Timer BackgroundTimer;
         System.Windows.Forms.Timer NetworkTimer;
-        List<dradaVanUtilityClass.Data> referenceList;
+        List<ccToDoUtilityClass.Data> referenceList;
 
         string UserId = "";
         string PreviousUser = "";
@@ -363,7 +363,7 @@ namespace dradaVan
             if (LoggedInUser != "")
             {
                 LoggedIn = true;
-                dradaVanInterface = new dradaVanProxy.dradaVanBL(UserId, LoggedInUser);
+                dradaVanInterface = new ccToDoProxy.ccToDoBL(UserId, LoggedInUser);
             }
 
             if (!LoggedIn)
@@ -462,16 +462,16 @@ namespace dradaVan
             if (CheckIfViewTaskFormIsOpen())
                 viewTaskForm.StopAnimation();
             
-            List<dradaVanUtilityClass.Data> newList = new List<dradaVanUtilityClass.Data>();
+            List<ccToDoUtilityClass.Data> newList = new List<ccToDoUtilityClass.Data>();
 
             newList = GetTasks(GetSelectedDate(), false);
 
             // Compare newList with referenceList and calculate difference, then set NumNewTask accordingly.
             int numNewTasks = 0;
-            foreach (dradaVanUtilityClass.Data after in newList)
+            foreach (ccToDoUtilityClass.Data after in newList)
             {
                 bool found = false;
-                foreach (dradaVanUtilityClass.Data before in referenceList)
+                foreach (ccToDoUtilityClass.Data before in referenceList)
                 {
                     if (after.taskId == before.taskId)
                     {
@@ -491,7 +491,7 @@ namespace dradaVan
         void ShowAddTaskDialog()
         {
             if( LoggedIn && (addEditTaskForm == null || addEditTaskForm.IsDisposed) )
-                addEditTaskForm = new dradaVanAddEditTaskForm.AddEditTaskForm(LoggedInUser, Connected);
+                addEditTaskForm = new ccToDoAddEditTaskForm.AddEditTaskForm(LoggedInUser, Connected);
 
             addEditTaskForm.Submit += this.GetNewTaskData;
             addEditTaskForm.OnCancel += this.CancelAddEditTask;
@@ -517,8 +517,8 @@ namespace dradaVan
         // and inserts it into the database
         void GetNewTaskData(object sender, EventArgs args)
         {
-            dradaVanAddEditTaskForm.AddEditTaskForm theform = (dradaVanAddEditTaskForm.AddEditTaskForm)sender;
-            dradaVanUtilityClass.Data newData = new dradaVanUtilityClass.Data();
+            ccToDoAddEditTaskForm.AddEditTaskForm theform = (ccToDoAddEditTaskForm.AddEditTaskForm)sender;
+            ccToDoUtilityClass.Data newData = new ccToDoUtilityClass.Data();
             newData.what = theform.What;
             newData.when = theform.When;
             newData.notes = theform.Notes;
@@ -538,7 +538,7 @@ namespace dradaVan
                     AddTask(newData, false, (CheckIfViewTaskFormIsOpen()) ? viewTaskForm.CurrentTagFilter : "");
                 }
 
-                List<dradaVanUtilityClass.Data> tasks = GetTasks(DateTime.Today, false);
+                List<ccToDoUtilityClass.Data> tasks = GetTasks(DateTime.Today, false);
                 NumTasks = tasks.Count;
             }
             catch (Exception ex)
@@ -737,7 +737,7 @@ namespace dradaVan
                     }
 
                     if( dradaVanInterface == null )
-                        dradaVanInterface = new dradaVanProxy.dradaVanBL(UserId, LoggedInUser);
+                        dradaVanInterface = new ccToDoProxy.ccToDoBL(UserId, LoggedInUser);
                     
                     if (!PublicComputer)
                     {
@@ -899,26 +899,26 @@ namespace dradaVan
         {
             if( LoggedIn && (viewTaskForm == null || viewTaskForm.IsDisposed) )
             {
-                viewTaskForm = new dradaVanViewTaskForm.ViewTaskForm(LoggedInUser, Connected);
+                viewTaskForm = new ccToDoViewTaskForm.ViewTaskForm(LoggedInUser, Connected);
 
-                viewTaskForm.NewTaskDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnNewTask(this.AddTask);
-                viewTaskForm.UpdateReferDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnUpdateRefer(this.UpdateRefer);
-                viewTaskForm.SynchronizeDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnSynchronize(this.PerformManualSync);
-                viewTaskForm.NewDateDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnShowTasksNewDate(this.ShowTasksNewDate);
-                viewTaskForm.ChangeViewDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnChangeView(this.ChangeView);
-                viewTaskForm.SetTaskNotDoneDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnSetTaskNotDone(this.SetTaskNotDone);
-                viewTaskForm.SetTaskDoneDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnSetTaskDone(this.SetTaskDone);
-                viewTaskForm.EditTaskDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnEditTask(this.EditTask);
-                viewTaskForm.DeleteTaskDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnDelete(this.DeleteTask);
-                viewTaskForm.RescheduleDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnReschedule(this.RescheduleTask);
-                viewTaskForm.ReassignDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnReassign(this.ReassignTask);
-                viewTaskForm.GetTaskInfoDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnGetTaskInfo(this.GetTaskInfo);
-                viewTaskForm.GetTasksForTagDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnGetTasksForTag(this.GetTasksForTag);
-                viewTaskForm.GetFollowupTaskForDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnGetFollowupTaskFor(this.GetFollowupTask);
-                viewTaskForm.GetSelectedDateDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnGetSelectedDate(this.GetSelectedDate);
-                viewTaskForm.AddFollowupTaskForDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnAddFollowupTaskFor(this.AddFollowupTaskFor);
-                viewTaskForm.GetReferTaskDataDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnGetReferTaskData(this.GetTaskInfo);
-                viewTaskForm.GetTagsForDateDelegate = new dradaVanViewTaskForm.ViewTaskForm.OnGetTagsForDate(this.GetTagsForDate);
+                viewTaskForm.NewTaskDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnNewTask(this.AddTask);
+                viewTaskForm.UpdateReferDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnUpdateRefer(this.UpdateRefer);
+                viewTaskForm.SynchronizeDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnSynchronize(this.PerformManualSync);
+                viewTaskForm.NewDateDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnShowTasksNewDate(this.ShowTasksNewDate);
+                viewTaskForm.ChangeViewDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnChangeView(this.ChangeView);
+                viewTaskForm.SetTaskNotDoneDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnSetTaskNotDone(this.SetTaskNotDone);
+                viewTaskForm.SetTaskDoneDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnSetTaskDone(this.SetTaskDone);
+                viewTaskForm.EditTaskDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnEditTask(this.EditTask);
+                viewTaskForm.DeleteTaskDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnDelete(this.DeleteTask);
+                viewTaskForm.RescheduleDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnReschedule(this.RescheduleTask);
+                viewTaskForm.ReassignDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnReassign(this.ReassignTask);
+                viewTaskForm.GetTaskInfoDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnGetTaskInfo(this.GetTaskInfo);
+                viewTaskForm.GetTasksForTagDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnGetTasksForTag(this.GetTasksForTag);
+                viewTaskForm.GetFollowupTaskForDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnGetFollowupTaskFor(this.GetFollowupTask);
+                viewTaskForm.GetSelectedDateDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnGetSelectedDate(this.GetSelectedDate);
+                viewTaskForm.AddFollowupTaskForDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnAddFollowupTaskFor(this.AddFollowupTaskFor);
+                viewTaskForm.GetReferTaskDataDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnGetReferTaskData(this.GetTaskInfo);
+                viewTaskForm.GetTagsForDateDelegate = new ccToDoViewTaskForm.ViewTaskForm.OnGetTagsForDate(this.GetTagsForDate);
                 
                 viewTaskForm.FormClosing += new FormClosingEventHandler(viewTaskForm_FormClosing);
                 viewTaskForm.FormClosed += new FormClosedEventHandler(viewTaskForm_FormClosed);
@@ -974,14 +974,14 @@ namespace dradaVan
         // Remember position of window.
         void viewTaskForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            dradaVanViewTaskForm.ViewTaskForm form = (dradaVanViewTaskForm.ViewTaskForm)sender;
+            ccToDoViewTaskForm.ViewTaskForm form = (ccToDoViewTaskForm.ViewTaskForm)sender;
             GetWindowPlacement(form.Handle, out wp);        
         }
 
         #region ViewTaskForm delegates
         // This function ends up with creating a dradaVanUtilityClass.Data from user input data, sends it to be stored in the database.
         // The created data is then updated with the taskid from database.
-        string AddTask(dradaVanUtilityClass.Data data, bool followup, string tagFilter) 
+        string AddTask(ccToDoUtilityClass.Data data, bool followup, string tagFilter) 
         {
             try
             {
@@ -994,7 +994,7 @@ namespace dradaVan
                 // Add the new task to the viewTaskForm.
                 if (!followup && data.who == LoggedInUser)
                 {
-                    dradaVanUtilityClass.Data tempData = GetTaskInfo(data.taskId);
+                    ccToDoUtilityClass.Data tempData = GetTaskInfo(data.taskId);
                     if (tagFilter == "")
                         viewTaskForm.AddTask(tempData);
                     else if (tempData.tags != null && tempData.tags != "")
@@ -1004,7 +1004,7 @@ namespace dradaVan
                     }
                 }
 
-                List<dradaVanUtilityClass.Data> tasks = GetTasks(DateTime.Today, false);
+                List<ccToDoUtilityClass.Data> tasks = GetTasks(DateTime.Today, false);
                 NumTasks = tasks.Count;
             }
             catch (Exception ex)
@@ -1015,7 +1015,7 @@ namespace dradaVan
         }
 
         // Update the refer task.
-        void UpdateRefer(dradaVanUtilityClass.Data data, string tid) 
+        void UpdateRefer(ccToDoUtilityClass.Data data, string tid) 
         {
             try
             {
@@ -1057,7 +1057,7 @@ namespace dradaVan
             bool alreadyOpen = false;
             foreach (Form form in Application.OpenForms)
             {
-                if (form is dradaVanMessageDialog.MessageDialog)
+                if (form is ccToDoMessageDialog.MessageDialog)
                 {
                     alreadyOpen = true;
                     break;
@@ -1066,7 +1066,7 @@ namespace dradaVan
 
             if (!alreadyOpen)
             {
-                dialog = new dradaVanMessageDialog.MessageDialog();
+                dialog = new ccToDoMessageDialog.MessageDialog();
                 dialog.StartPosition = FormStartPosition.Manual;                
                 if (CheckIfViewTaskFormIsOpen())
                     dialog.Location = new System.Drawing.Point(viewTaskForm.Location.X + ((viewTaskForm.Width - dialog.Width) / 2), viewTaskForm.Location.Y + ((viewTaskForm.Height - dialog.Height) / 2));
@@ -1075,7 +1075,7 @@ namespace dradaVan
                 dialog.Text = "Subscription required";
                 dialog.llb.Visible = true;
                 dialog.llb.Text = "Visit the dradaVan website to upgrade your subscription.";
-                dialog.LinkClickedDelegate = new dradaVanMessageDialog.MessageDialog.OnLinkClicked(OpenSignupWebpage);
+                dialog.LinkClickedDelegate = new ccToDoMessageDialog.MessageDialog.OnLinkClicked(OpenSignupWebpage);
 
                 if (dialog.ShowDialog() == DialogResult.OK)
                     dialog.Close();
@@ -1141,8 +1141,8 @@ namespace dradaVan
                 dradaVanInterface.SetTaskDone(taskId);
 
                 // Find out if the task is shown in the current list - only then play the sound and remove it.
-                List<dradaVanUtilityClass.Data> taskData = viewTaskForm.GetTaskData();
-                foreach (dradaVanUtilityClass.Data data in taskData)
+                List<ccToDoUtilityClass.Data> taskData = viewTaskForm.GetTaskData();
+                foreach (ccToDoUtilityClass.Data data in taskData)
                 {
                     if (data.taskId == taskId)
                     {
@@ -1160,13 +1160,13 @@ namespace dradaVan
         }
 
         // This function edits a task. It also finds out if the "assign"-relation is longer valid.
-        void EditTask(dradaVanUtilityClass.Data taskData, string tagFilter)
+        void EditTask(ccToDoUtilityClass.Data taskData, string tagFilter)
         {
             try
             {
                 // check for differences, only execute methods when changing what i need to. the less server calls - the better
 
-                dradaVanUtilityClass.Data previousTask = GetTaskInfo(taskData.taskId);
+                ccToDoUtilityClass.Data previousTask = GetTaskInfo(taskData.taskId);
                 if (previousTask.tags != taskData.tags)
                 {
                     dradaVanInterface.UpdateTaskTags(taskData.taskId, taskData.tags);
@@ -1194,7 +1194,7 @@ namespace dradaVan
                     }
                 }
 
-                dradaVanUtilityClass.Data updatedTask = GetTaskInfo(taskData.taskId);
+                ccToDoUtilityClass.Data updatedTask = GetTaskInfo(taskData.taskId);
 
                 if (tagFilter == "")
                     viewTaskForm.EditTask(updatedTask);
@@ -1242,7 +1242,7 @@ namespace dradaVan
         }
 
         // This function reassigns a task to another email-adress
-        void ReassignTask(dradaVanUtilityClass.Data taskData)
+        void ReassignTask(ccToDoUtilityClass.Data taskData)
         {
             try
             {
@@ -1262,9 +1262,9 @@ namespace dradaVan
             }
         }
 
-        dradaVanUtilityClass.Data GetTaskInfo(string tid)
+        ccToDoUtilityClass.Data GetTaskInfo(string tid)
         {
-            dradaVanUtilityClass.Data data = dradaVanInterface.GetTaskInfo(tid);
+            ccToDoUtilityClass.Data data = dradaVanInterface.GetTaskInfo(tid);
             return data;
         }
 
@@ -1294,7 +1294,7 @@ namespace dradaVan
         }
         #endregion
 
-        bool DataEquals(dradaVanUtilityClass.Data data1, dradaVanUtilityClass.Data data2)
+        bool DataEquals(ccToDoUtilityClass.Data data1, ccToDoUtilityClass.Data data2)
         {
             bool compareResult = false;
             if (data1.what != data2.what
@@ -1309,11 +1309,11 @@ namespace dradaVan
             return compareResult;
         }
 
-        List<dradaVanUtilityClass.Data> GetTasks(System.DateTime date, bool done)
+        List<ccToDoUtilityClass.Data> GetTasks(System.DateTime date, bool done)
         {
-            dradaVanUtilityClass.Data data = new dradaVanUtilityClass.Data();
+            ccToDoUtilityClass.Data data = new ccToDoUtilityClass.Data();
             List<string> temp = new List<string>();
-            List<dradaVanUtilityClass.Data> tasks = new List<dradaVanUtilityClass.Data>();
+            List<ccToDoUtilityClass.Data> tasks = new List<ccToDoUtilityClass.Data>();
 
             if (dradaVanInterface != null)
             {
@@ -1330,11 +1330,11 @@ namespace dradaVan
             return tasks;
         }
 
-        List<dradaVanUtilityClass.Data> GetTasksForTag(System.DateTime date, bool done, string tag)
+        List<ccToDoUtilityClass.Data> GetTasksForTag(System.DateTime date, bool done, string tag)
         {
-            dradaVanUtilityClass.Data data = new dradaVanUtilityClass.Data();
+            ccToDoUtilityClass.Data data = new ccToDoUtilityClass.Data();
             List<string> temp = new List<string>();
-            List<dradaVanUtilityClass.Data> tasks = new List<dradaVanUtilityClass.Data>();
+            List<ccToDoUtilityClass.Data> tasks = new List<ccToDoUtilityClass.Data>();
 
             if (dradaVanInterface != null)
             {
@@ -1376,7 +1376,7 @@ namespace dradaVan
             foreach (Form form in Application.OpenForms)
             {
                 // Go through all open forms in the application and look for a ViewTaskForm
-                if (form is dradaVanViewTaskForm.ViewTaskForm)
+                if (form is ccToDoViewTaskForm.ViewTaskForm)
                 {
                     isopen = true;
                     break;
@@ -1386,16 +1386,16 @@ namespace dradaVan
         }
 
         // This function compares two tasklists and returns the difference based on the fact that what is NEW items in the second list
-        int CompareTaskListAfterSync(List<dradaVanUtilityClass.Data> before, List<dradaVanUtilityClass.Data> after)
+        int CompareTaskListAfterSync(List<ccToDoUtilityClass.Data> before, List<ccToDoUtilityClass.Data> after)
         {
             int counter = 0;
             bool found = false;
 
             if (before != null && after != null)
             {
-                foreach (dradaVanUtilityClass.Data di in after)
+                foreach (ccToDoUtilityClass.Data di in after)
                 {
-                    foreach (dradaVanUtilityClass.Data dj in before)
+                    foreach (ccToDoUtilityClass.Data dj in before)
                     {
                         if (di.taskId == dj.taskId)
                         {
@@ -1467,7 +1467,7 @@ namespace dradaVan
         string GetUserDatabasePath(string username)
         {
             string databasepath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-            databasepath = Path.Combine(databasepath, "dradaVan");
+            databasepath = Path.Combine(databasepath, "ccToDo");
 
             if (!Directory.Exists(databasepath))
                 Directory.CreateDirectory(databasepath);
@@ -1505,7 +1505,7 @@ namespace dradaVan
             bool doesTaskContainTag = false;
 
             List<string> taskTagList;
-            dradaVanUtilityClass.UtilityClass utilityclass = new dradaVanUtilityClass.UtilityClass();
+            ccToDoUtilityClass.UtilityClass utilityclass = new ccToDoUtilityClass.UtilityClass();
 
             taskTagList = utilityclass.GetTagListFromString(dradaVanInterface.GetTaskInfo(taskId).tags);
             foreach (string tag in taskTagList)
