@@ -580,6 +580,7 @@ namespace dradaVan
                         }
                     }
                 }
+                reader.Close();
 
                 if (logoutSuccess)
                 {
@@ -716,6 +717,7 @@ namespace dradaVan
                             break;
                     }
                 }
+                reader.Close();
                 
                 // succesful login
                 if (loginSuccess)
@@ -869,6 +871,7 @@ namespace dradaVan
                         break;
                 }
             }
+            reader.Close();
             
             if (success)
                 loginForm.Username = mailaddress;

@@ -135,6 +135,7 @@ namespace dradaVan
                                 }
                         }
                     }
+                    reader.Close();
                     if (remoteHead == null || remoteHead == "")
                     {
                         throw new Exception("Synchronization failed");
