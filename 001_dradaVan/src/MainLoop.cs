@@ -1142,6 +1142,7 @@ namespace dradaVan
             try
             {
                 dradaVanInterface.SetTaskDone(taskId);
+                NumTasks -= 1;
 
                 // Find out if the task is shown in the current list - only then play the sound and remove it.
                 List<ccToDoUtilityClass.Data> taskData = viewTaskForm.GetTaskData();

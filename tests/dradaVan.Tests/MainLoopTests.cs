@@ -308,6 +308,7 @@ namespace dradaVan.Tests
             Pick("Mark Done");
             Assert.Equal(new[] { "b" }, Whats(list));
             Assert.True(db.GetTaskInfo(a).done);
+            Assert.Equal("You have 1 task remaining today", TrayText(loop));
             Click(list, "btDone");
             Assert.Equal(new[] { "a" }, Whats(list));
             RightClick(list, a);
