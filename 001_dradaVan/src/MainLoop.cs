@@ -1142,7 +1142,7 @@ namespace dradaVan
             try
             {
                 dradaVanInterface.SetTaskDone(taskId);
-                NumTasks -= 1;
+                GetTasks(DateTime.Today, false);
 
                 // Find out if the task is shown in the current list - only then play the sound and remove it.
                 List<ccToDoUtilityClass.Data> taskData = viewTaskForm.GetTaskData();
@@ -1223,6 +1223,7 @@ namespace dradaVan
             {
                 dradaVanInterface.DeleteTask(taskId);
                 viewTaskForm.Remove(taskId);
+                GetTasks(DateTime.Today, false);
             }
             catch (Exception ex)
             {
@@ -1238,6 +1239,7 @@ namespace dradaVan
                 dradaVanInterface.UpdateTaskWhen(taskId, newDate);
                 // Task schedule changed - remove it from selected tasklist
                 viewTaskForm.Remove(taskId);
+                GetTasks(DateTime.Today, false);
             }
             catch (Exception ex)
             {

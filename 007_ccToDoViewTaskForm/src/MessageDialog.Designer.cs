@@ -68,6 +68,7 @@ namespace ccToDoMessageDialog {
             this.llb.Size = new System.Drawing.Size(266, 30);
             this.llb.TabIndex = 1;
             this.llb.TabStop = true;
+            this.llb.Visible = false;
             this.llb.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.llb_LinkClicked);
             // 
             // btOk

@@ -3,8 +3,8 @@ using System.Windows.Forms;
 
 namespace ccToDoMessageDialog {
     /// <summary>
-    /// MessageDialog shows a message (lb) with a link beneath it (llb); what the
-    /// link does is up to the caller, through LinkClickedDelegate.
+    /// MessageDialog shows a message (lb) with a link beneath it (llb), hidden unless the
+    /// caller shows it; what the link does is up to the caller, through LinkClickedDelegate.
     /// </summary>
     public partial class MessageDialog : Form {
         public delegate void OnLinkClicked(object sender);

@@ -332,6 +332,7 @@ namespace dradaVan.Tests
             Assert.Equal(new[] { "Delete task?|Are you sure you want to delete the selected task?" }, said);
             Assert.Empty(Whats(list));
             Assert.Empty(db.GetTasks(DateTime.Today, false));
+            Assert.Equal("You have 0 tasks remaining today", TrayText(loop));
         });
 
         // Job 10: Redate to Tomorrow and Redate to... (the calendar) leave today's list; Redate to Today from
@@ -349,6 +350,7 @@ namespace dradaVan.Tests
             Assert.Empty(Whats(list));
             Assert.Equal(DateTime.Today.AddDays(1), db.GetTaskInfo(a).when);
             Assert.Equal(DateTime.Today.AddDays(3), db.GetTaskInfo(b).when);
+            Assert.Equal("You have 0 tasks remaining today", TrayText(loop));
 
             Click(list, "btCalendarForm");
             Pick("Tomorrow");
@@ -358,6 +360,7 @@ namespace dradaVan.Tests
             Pick("Redate to Today");
             Assert.Equal(new[] { "a" }, Whats(list));
             Assert.Equal(DateTime.Today, db.GetTaskInfo(c).when);
+            Assert.Equal("You have 1 task remaining today", TrayText(loop));
         });
 
         // Job 12: the calendar button's Tomorrow, Today and Select Date... show that day's list.
@@ -413,7 +416,8 @@ namespace dradaVan.Tests
             Assert.Equal(first, shown.Single().taskId);
         });
 
-        // Jobs 11 and 16 without a subscription: reassign and the sync button end at "Subscription required".
+        // Jobs 11 and 16 without a subscription: reassign and the sync button end at "Subscription required";
+        // only the sync button's dialog shows the upgrade link.
         [Fact]
         public void ReassignAndSyncUnpaidAskForASubscription() => OnUi(() =>
         {
@@ -421,12 +425,12 @@ namespace dradaVan.Tests
             string a = Add("a");
             var (loop, list) = LogIn();
             var said = new List<string>();
-            (Func<Form, bool>, Action<Form>) dialog = (w => w is ccToDoMessageDialog.MessageDialog, w => { said.Add(w.Text); Click(w, "btOk"); });
+            (Func<Form, bool>, Action<Form>) dialog = (w => w is ccToDoMessageDialog.MessageDialog, w => { said.Add(w.Text + (((ccToDoMessageDialog.MessageDialog)w).llb.Visible ? " with link" : "")); Click(w, "btOk"); });
             RightClick(list, a);
             Modal(() => Pick("Reassign"), dialog);
             Modal(() => Click(list, "btSync"), dialog);
             WaitSync(list);
-            Assert.Equal(new[] { "Subscription required", "Subscription required" }, said);
+            Assert.Equal(new[] { "Subscription required", "Subscription required with link" }, said);
             Assert.Equal(me, db.GetTaskInfo(a).who);
             Assert.Equal(new[] { "a" }, Whats(list));
         });
