@@ -286,7 +286,7 @@ namespace dradaVan
                         string day = selectedDate.Date.Day.ToString();
                         string month = CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(selectedDate.Month);
                         string year = selectedDate.Year.ToString();
-                        string completeDate = day + " " + month.Substring(0, 1).ToUpper() + month.Substring(1, 2) + " " + year;
+                        string completeDate = day + " " + month.Substring(0, 1).ToUpper() + month.Substring(1, Math.Min(2, month.Length - 1)) + " " + year;
                         viewTaskForm.lblDate.Text = (completeDate).ToUpper();
                     }
                 }
@@ -464,7 +464,7 @@ namespace dradaVan
             
             List<ccToDoUtilityClass.Data> newList = new List<ccToDoUtilityClass.Data>();
 
-            newList = GetTasks(GetSelectedDate(), false);
+            newList = GetTasks(DateTime.Today, false);
 
             // Compare newList with referenceList and calculate difference, then set NumNewTask accordingly.
             int numNewTasks = 0;
@@ -491,10 +491,12 @@ namespace dradaVan
         void ShowAddTaskDialog()
         {
             if( LoggedIn && (addEditTaskForm == null || addEditTaskForm.IsDisposed) )
+            {
                 addEditTaskForm = new ccToDoAddEditTaskForm.AddEditTaskForm(LoggedInUser, Connected);
 
-            addEditTaskForm.Submit += this.GetNewTaskData;
-            addEditTaskForm.OnCancel += this.CancelAddEditTask;
+                addEditTaskForm.Submit += this.GetNewTaskData;
+                addEditTaskForm.OnCancel += this.CancelAddEditTask;
+            }
             addEditTaskForm.StartPosition = FormStartPosition.CenterScreen;
                
             if (CheckIfViewTaskFormIsOpen())
@@ -503,6 +505,7 @@ namespace dradaVan
                 addEditTaskForm.ShowInTaskbar = false;
                 addEditTaskForm.ShowIcon = false;
                 addEditTaskForm.ShowDialog();
+                addEditTaskForm.Dispose();
             }
             else
             {
@@ -560,7 +563,7 @@ namespace dradaVan
         // then an error balloon will be presented and we will remain logged in.
         void Logout()
         {
-            string logoutRequest = "http://sync.taskservice.example/logout.php?userid=" + UserId + "&token=" + SyncToken;
+            string logoutRequest = "http://sync.taskservice.example/logout.php?userid=" + UserId + "&token=" + Uri.EscapeDataString(SyncToken);
             bool logoutSuccess = false;
             try
             {
@@ -621,7 +624,7 @@ namespace dradaVan
                 else
                     sysTrayNotification.notifyIcon.ShowBalloonTip(5000, "Cannot logout right now - try again later.", "Logout error", ToolTipIcon.Error);
             }
-            catch(WebException ex)
+            catch(Exception ex)
             {
                 sysTrayNotification.notifyIcon.ShowBalloonTip(5000, "Cannot logout right now - try again later.", "Logout error", ToolTipIcon.Error);
             }
@@ -844,34 +847,41 @@ namespace dradaVan
                                       
        
 
-            XmlTextReader reader = new XmlTextReader(requestUrl);
-            reader.WhitespaceHandling = WhitespaceHandling.Significant;
-            reader.DtdProcessing = DtdProcessing.Ignore;
-            while (reader.Read())
+            try
             {
-                switch (reader.NodeType)
+                XmlTextReader reader = new XmlTextReader(requestUrl);
+                reader.WhitespaceHandling = WhitespaceHandling.Significant;
+                reader.DtdProcessing = DtdProcessing.Ignore;
+                while (reader.Read())
                 {
-                    case XmlNodeType.Element:
-                        {
-                            //Read the elements from the xml
-                            if (reader.Name.ToLower() == "result")
+                    switch (reader.NodeType)
+                    {
+                        case XmlNodeType.Element:
                             {
-                                reader.MoveToNextAttribute();
-                                if (reader.Name.ToLower() == "status")
-                                    success = (reader.Value.ToLower() == "true") ? true : false;
+                                //Read the elements from the xml
+                                if (reader.Name.ToLower() == "result")
+                                {
+                                    reader.MoveToNextAttribute();
+                                    if (reader.Name.ToLower() == "status")
+                                        success = (reader.Value.ToLower() == "true") ? true : false;
+                                }
+
+                                break;
+                            }
+                        case XmlNodeType.Text:
+                            {
+                                reason = reader.Value;
                             }
 
                             break;
-                        }
-                    case XmlNodeType.Text:
-                        {
-                            reason = reader.Value;
-                        }
-
-                        break;
+                    }
                 }
+                reader.Close();
             }
-            reader.Close();
+            catch (Exception)
+            {
+                reason = "Could not connect to the server. Please try again later";
+            }
             
             if (success)
                 loginForm.Username = mailaddress;
@@ -1127,7 +1137,7 @@ namespace dradaVan
             try
             {
                 dradaVanInterface.SetTaskToDo(taskId);
-                NumTasks += 1;
+                GetTasks(DateTime.Today, false);
                 viewTaskForm.Remove(taskId);
             }
             catch (Exception ex)
@@ -1533,11 +1543,10 @@ namespace dradaVan
             // Download the file
 
             // Save a copy in the local data storage in the user directory.
+            dradaVanSyncProgressForm.SyncProgressForm form = null;
             try
             {
-                dradaVanSyncProgressForm.SyncProgressForm form = null;
-
-                string dbrequest = "http://sync.taskservice.example/pull_binary.php?userid=" + databasename + "&token=" + token;
+                string dbrequest = "http://sync.taskservice.example/pull_binary.php?userid=" + databasename + "&token=" + Uri.EscapeDataString(token);
                 string savepath = GetUserDatabasePath(databasename);
 
                 // Download database and save it in dradaVanUserFolder.
@@ -1546,8 +1555,8 @@ namespace dradaVan
                 System.Uri url = new System.Uri(dbrequest);
                 System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.HttpWebRequest.Create(url);
                 System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
-                response.Close();
                 Int64 iSize = response.ContentLength;
+                response.Close();
                 Int64 iRunningByteTotal = 0;
 
                 // Show a form informing the user as soon as something happens.
@@ -1602,6 +1611,8 @@ namespace dradaVan
             }
             catch (Exception ex)
             {
+                if (form != null)
+                    form.Close();
                 MessageBox.Show("There was a problem downloading the database. Please try again later");
             }
         }

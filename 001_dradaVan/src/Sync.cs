@@ -95,7 +95,7 @@ namespace dradaVan
                     bgWorker.ReportProgress(0);
 
                     #region get remote head
-                    string sUrl = "http://head.dradavan.com/?userid=" + m_userId + "&token=" + m_syncToken;
+                    string sUrl = "http://head.dradavan.com/?userid=" + m_userId + "&token=" + Uri.EscapeDataString(m_syncToken);
 
                     // reader for the head xml 
                     bool status = false;
@@ -182,13 +182,15 @@ namespace dradaVan
                         {
                             // look for local head in remote branch and set most recent commonHead
                             string lastCommonHead = remoteHead;
+                            string previousHead;
                             int maxcount = 1000;
 
                             #region get most recent common head
                             do
                             {
+                                previousHead = lastCommonHead;
                                 #region get json branch
-                                sUrl = "http://sync.dradavan.com/history.php?userid=" + m_userId + "&token=" + m_syncToken + "&from=" + lastCommonHead + "&count=" + maxcount; 
+                                sUrl = "http://sync.dradavan.com/history.php?userid=" + m_userId + "&token=" + Uri.EscapeDataString(m_syncToken) + "&from=" + lastCommonHead + "&count=" + maxcount; 
 
                                 HttpWebRequest reqBranch = (HttpWebRequest)WebRequest.Create(sUrl);
                                 HttpWebResponse wrespBranch = (HttpWebResponse)reqBranch.GetResponse();
@@ -213,8 +215,11 @@ namespace dradaVan
                                     wrespBranch.Close();
                                 }
                                 #endregion get json branch
-                            } while (commonHead == "");
+                            } while (commonHead == "" && lastCommonHead != previousHead);
                             #endregion get most recent common head
+                            // the branch ended without reaching a context known here
+                            if (commonHead == "")
+                                throw new Exception("Synchronization failed");
 
                             // report progress 50%
                             bgWorker.ReportProgress(50);
@@ -229,7 +234,7 @@ namespace dradaVan
                             string sExportJSON = mainLoop.dradaVanInterface.Export(commonHead, localHead);
 
                             #region push local changes to cloud
-                            sUrl = "http://sync.dradavan.com/push.php?userid=" + m_userId + "&token=" + m_syncToken;
+                            sUrl = "http://sync.dradavan.com/push.php?userid=" + m_userId + "&token=" + Uri.EscapeDataString(m_syncToken);
                             WebRequest sendRequest = WebRequest.Create(sUrl);
                             sendRequest.Method = "POST";
                             byte[] postBytes = Encoding.UTF8.GetBytes(sExportJSON);
@@ -269,7 +274,7 @@ namespace dradaVan
                             }
 
                             #region pull remote changes from cloud
-                            sUrl = "http://sync.dradavan.com/pull.php?userid=" + m_userId + "&token=" + m_syncToken + "&from=" + commonHead + "&to=head";
+                            sUrl = "http://sync.dradavan.com/pull.php?userid=" + m_userId + "&token=" + Uri.EscapeDataString(m_syncToken) + "&from=" + commonHead + "&to=head";
 
                             // request and receive the response with new branch		
                             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sUrl);
@@ -370,7 +375,8 @@ namespace dradaVan
             // don't show "syncing" dialog, but show sync error if the sync fails
             if (syncProgressForm != null)
             {
-                if (res == false)
+                // a sync the user cancelled did not fail
+                if (res == false && !worker.CancellationPending)
                     dlgRes = MessageBox.Show(syncProgressForm, "Synchronization Failed", "Failure", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 if (dlgRes == DialogResult.OK)
@@ -390,6 +396,7 @@ namespace dradaVan
                     result = true;
                 else
                     result = false;
+                myResponse.Close();
             }
             catch
             {

@@ -331,7 +331,7 @@ namespace ccToDoProxy {
             IntPtr res = ccToDo_GetTaskIds(m_dbname, m_username, when.Year, when.Month, when.Day, int_done);
             // A zero handle means no result set. Then nothing is freed and an empty list is
             // returned.
-            if (res.ToInt32() != 0) {
+            if (res != IntPtr.Zero) {
                 int num = ccToDo_GetNumTaskIds(res);
                 // An index whose id can't be read is skipped, so the list may be shorter than the
                 // count.
@@ -352,7 +352,7 @@ namespace ccToDoProxy {
             List<string> result = new List<string>();
             int int_done = (done ? 1 : 0);
             IntPtr res = ccToDo_GetTaskIdsForTag(m_dbname, m_username, when.Year, when.Month, when.Day, int_done, Encoding.UTF8.GetBytes(tag + "\0"));
-            if (res.ToInt32() != 0) {
+            if (res != IntPtr.Zero) {
                 int num = ccToDo_GetNumTaskIds(res);
                 for (int i = 0; i < num; i++) {
                     TaskId tid = new TaskId();
@@ -371,7 +371,7 @@ namespace ccToDoProxy {
             Data taskData = new Data();
             // A null native pointer means the task was not found, and the caller gets null instead
             // of an empty Data.
-            if (infoPtr.ToInt32() == 0) {
+            if (infoPtr == IntPtr.Zero) {
                 taskData = null;
             } else {
                 TaskId refer_tid = new TaskId();
@@ -405,6 +405,7 @@ namespace ccToDoProxy {
                 // so callers always get a four-part string and never null.
                 taskData.refer = (ccToDo_GetRefer(infoPtr, refer_tid) == 0) ? TaskIdToString(refer_tid) : TaskIdToString(new TaskId());
                 taskData.taskId = TaskIdToString(taskId);
+                ccToDo_FreeTaskData(infoPtr);
             }
 
             return taskData;
@@ -456,13 +457,14 @@ namespace ccToDoProxy {
             // The result is an empty string both when the export call fails and when it succeeds
             // but returns a null handle.
             if (ccToDo_Export(m_dbname, m_username, gid_from, gid_to, out xmlData) == 0) {
-                if (((int)xmlData) != 0) {
+                if (xmlData != IntPtr.Zero) {
                     // The buffer is sized from the variable string's length before the copy. The
                     // decoded text keeps any terminator the copy includes, because no trimming is
                     // done here.
                     int len = ccToDo_VarStringGetLength(xmlData);
                     byte[] buffer = new byte[len];
                     ccToDo_VarStringCopy(xmlData, buffer);
+                    ccToDo_VarStringFree(xmlData);
                     result = Encoding.UTF8.GetString(buffer);
                 }
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -109,7 +110,7 @@ namespace dradaVan.Tests
 
         // Runs a user step that opens modal windows: a timer finds each window, in order, once it shows (Mono's
         // MessageBoxForm is in OpenForms too) and posts the act to the window's thread, so that the timer is free
-        // for the next window while the act waits in a nested dialog; the windows are disposed after.
+        // for the next window while the act waits in a nested dialog; the windows are left to the program.
         static void Modal(Action run, params (Func<Form, bool> pick, Action<Form> act)[] steps)
         {
             int i = 0;
@@ -121,7 +122,7 @@ namespace dradaVan.Tests
             };
             t.Start();
             try { run(); Pump(() => i == steps.Length && seen.All(w => !w.Visible)); }
-            finally { t.Dispose(); seen.ForEach(w => w.Dispose()); }
+            finally { t.Dispose(); }
             Assert.Equal(steps.Length, i);
         }
 
@@ -228,6 +229,11 @@ namespace dradaVan.Tests
             LoginForm login = Open<LoginForm>();
             var said = new List<string>();
             string email = Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.org";
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1"); // the server out of reach
+            Modal(() => ClickLink(login, "llSignup"), (w => w is dradaVanSignupForm.SignupForm, w => {
+                Type(w, "tbName", "Ann"); Type(w, "tbEmail", email); Click(w, "btSignup"); Click(w, "btCancel"); }), Box(said));
+            WebRequest.DefaultWebProxy = proxy;
             foreach (bool again in new[] { false, true })
                 Modal(() => ClickLink(login, "llSignup"), (w => w is dradaVanSignupForm.SignupForm, w => {
                     Type(w, "tbName", "Ann");
@@ -242,6 +248,7 @@ namespace dradaVan.Tests
             Modal(() => Click(login, "btLogin"), Box(said));
             Assert.Null(Open<ViewTaskForm>());
             Assert.Equal(new[] {
+                "Signup failed|Could not connect to the server. Please try again later",
                 "Signup successful|An email with login details has been sent to: \n" + email + "\n\nClick Ok to return to Login",
                 "Signup failed|The email address " + email + " is already registered",
                 "Login Error|The email address or password is incorrect" }, said);
@@ -280,8 +287,9 @@ namespace dradaVan.Tests
             var (loop, list) = LogIn();
             Modal(() => Click(list, "btNewTask"), (w => w is ccToDoAddEditTaskForm.AddEditTaskForm, w => {
                 Type(w, "tbWhat", "call Bob"); Type(w, "tbTags", "work"); Type(w, "tbNotes", "the plan"); Click(w, "btOk"); }));
-            Modal(() => Tray(loop, "Add Task"), (w => w is ccToDoAddEditTaskForm.AddEditTaskForm, w => { Type(w, "tbWhat", "buy milk"); Click(w, "btOk"); }));
-            Assert.Equal(new[] { "buy milk", "call Bob" }, Whats(list));
+            foreach (string what in new[] { "buy milk", "buy bread" })
+                Modal(() => Tray(loop, "Add Task"), (w => w is ccToDoAddEditTaskForm.AddEditTaskForm, w => { Assert.Equal("", Ctl<TextBox>(w, "tbWhat").Text); Type(w, "tbWhat", what); Click(w, "btOk"); }));
+            Assert.Equal(new[] { "buy bread", "buy milk", "call Bob" }, Whats(list));
             db = loop.dradaVanInterface;
             string id = db.GetTasks(DateTime.Today, false).Single(t => db.GetTaskInfo(t).what == "call Bob");
             Data d = db.GetTaskInfo(id);
@@ -294,7 +302,7 @@ namespace dradaVan.Tests
                 Type(w, "tbWhat", "call Bob at 5"); Click(w, "btOk"); }));
             Assert.Equal("call Bob,work", shown);
             Assert.Equal("call Bob at 5", db.GetTaskInfo(id).what);
-            Assert.Equal(new[] { "buy milk", "call Bob at 5" }, Whats(list));
+            Assert.Equal(new[] { "buy bread", "buy milk", "call Bob at 5" }, Whats(list));
         });
 
         // Jobs 8 and 13: Mark Done leaves the list, the Done list shows it, Mark ToDo brings it back.
@@ -380,6 +388,18 @@ namespace dradaVan.Tests
             DateTime day = DateTime.Today.AddDays(3);
             Modal(() => Pick("Select Date..."), Calendar(day));
             Assert.Equal((day.ToString("d MMM yyyy").ToUpper(), "in 3 days"), (list.lblDate.Text, Whats(list).Single()));
+
+            // a month name shorter than three letters
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("ja-JP");
+            DateTime january = new DateTime(DateTime.Today.Year + 1, 1, 5);
+            try
+            {
+                Click(list, "btCalendarForm");
+                Modal(() => Pick("Select Date..."), (w => w is ccToDoCalendarForm.CalendarForm, w => { ((ccToDoCalendarForm.CalendarForm)w).Date = january; Click(w, "btOk"); }));
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            Assert.Equal("5 1月 " + january.Year, list.lblDate.Text);
         });
 
         // Job 14
@@ -456,6 +476,14 @@ namespace dradaVan.Tests
             string head = Head(Saved("UserId"), Saved("SyncToken"));
             Assert.Equal(head, mine.GetLocalHead());
             Assert.Equal(head, other.GetLocalHead());
+
+            // the ten-minute sync while the list shows tomorrow finds no new task: today's lists are compared
+            Add("tomorrow", 1);
+            Click(list, "btCalendarForm");
+            Pick("Tomorrow");
+            typeof(MainLoop).GetMethod("BackgroundTimer_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(loop, new object[] { Field<System.Windows.Forms.Timer>(loop, "BackgroundTimer"), EventArgs.Empty });
+            WaitSync(list);
+            Assert.Equal(0, loop.NumNewTasks);
         });
 
         // Job 17: the tray's Logout ends the session at the server, clears it here and shows the login dialog.
