@@ -154,6 +154,7 @@ namespace elleLin
           // one.
           m_drawReferBox = false;
           m_drawReferDetails = false;
+          m_referData = null;
           if ( Data.refer != null ) {
             // "0-0-0-0" is treated as "refers to nothing", the same as null.
             if ( Data.refer != "0-0-0-0" ) {
@@ -452,7 +453,7 @@ namespace elleLin
     }
     private void CheckData()
     {
-      if ( Data.refer == "0-0-0-0" ) {
+      if ( Data.refer == null || Data.refer == "0-0-0-0" ) {
         m_referData = null;
         m_drawReferBox = false;
         m_drawReferDetails = false;
@@ -460,15 +461,15 @@ namespace elleLin
       }
     }
     /// <summary>
-    /// Gives "day Mon year", using the current culture's month name cut to three letters with the
-    /// first one capitalised.
+    /// Gives "day Mon year", using the current culture's month name cut to at most three letters
+    /// with the first one capitalised.
     /// </summary>
     private string GetDateString( DateTime date )
     {
       string day = date.Date.Day.ToString();
       string month = CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName( date.Month );
       string year = date.Year.ToString();
-      string label = day + " " + ( month.Substring( 0 , 1 ).ToUpper() + month.Substring(1,2) ) + " " + year;
+      string label = day + " " + ( month.Substring( 0 , 1 ).ToUpper() + month.Substring(1, Math.Min(2, month.Length - 1)) ) + " " + year;
       return label;
     }
     /// <summary>

@@ -126,7 +126,7 @@ namespace elleLin
 
         // Summary:
         //     Color of the border surrounding the control
-        [System.ComponentModel.DefaultValue(typeof(Color), "White")]
+        [System.ComponentModel.DefaultValue(typeof(Color), "147, 144, 135")]
         [System.ComponentModel.Category("Appearance")]
         public Color BorderColor
         {

@@ -171,7 +171,7 @@ namespace ccToDoButtonControl
 		}
 
 		[Category("Appearance")]
-		[DefaultValue(typeof(Color), "White")]
+		[DefaultValue(typeof(Color), "147, 144, 135")]
 		public Color BorderColor
 		{
 			get
@@ -623,6 +623,8 @@ namespace ccToDoButtonControl
 				}
 				OnStateChange(EventArgs.Empty);
 			}
+			else
+				base.OnKeyUp(e);
 			return;
 		}
 

@@ -37,7 +37,7 @@ namespace ccToDoViewTaskForm
                     {
                         // The parameters are narrowed to int, so wheel delta and pointer position
                         // travel unchanged in the low 32 bits.
-                        SendMessage(ra.Handle, m.Msg, m.WParam.ToInt32(), m.LParam.ToInt32());      //redirect the scroll event to scrollview directly
+                        SendMessage(ra.Handle, m.Msg, (int)m.WParam.ToInt64(), (int)m.LParam.ToInt64());      //redirect the scroll event to scrollview directly
                         return true;
                     }
                     else return false;

@@ -742,6 +742,7 @@ namespace ccToDoViewTaskForm
             this.addEditTaskForm.When = SelectedDate;
 
             this.addEditTaskForm.ShowDialog();
+            this.addEditTaskForm.Dispose();
         }
 
         private void GetTaskData(object sender, CustomArgs ca)
@@ -845,8 +846,8 @@ namespace ccToDoViewTaskForm
         {
             if (revisedAccordion1.InvokeRequired == true)
                 revisedAccordion1.BeginInvoke(new AccordionInvokerListData(this.SyncData), new[] { myData });
-
-            revisedAccordion1.SyncData(myData);
+            else
+                revisedAccordion1.SyncData(myData);
         }
 
         public void ChangeView(List<Data> myData)
@@ -855,8 +856,8 @@ namespace ccToDoViewTaskForm
                 revisedAccordion1.BeginInvoke(new AccordionInvokerListData
                                                   (this.ChangeView),
                                               new[] { myData });
-
-            revisedAccordion1.ChangeView(myData);
+            else
+                revisedAccordion1.ChangeView(myData);
         }
 
         public void ChangeViewWithTagFilter(List<Data> myData)
@@ -865,8 +866,8 @@ namespace ccToDoViewTaskForm
                 revisedAccordion1.BeginInvoke(new AccordionInvokerListData
                                                   (this.ChangeViewWithTagFilter),
                                               new[] { myData });
-
-            revisedAccordion1.ChangeView(myData);
+            else
+                revisedAccordion1.ChangeView(myData);
         }
 
 
@@ -874,24 +875,24 @@ namespace ccToDoViewTaskForm
         {
             if (revisedAccordion1.InvokeRequired == true)
                 revisedAccordion1.BeginInvoke(new AccordionInvokerSingleData(this.AddTask), new[] { myData });
-
-            revisedAccordion1.AddElement(myData);
+            else
+                revisedAccordion1.AddElement(myData);
         }
 
         public void EditTask(Data myData)
         {
             if (revisedAccordion1.InvokeRequired == true)
                 revisedAccordion1.BeginInvoke(new AccordionInvokerSingleData(this.EditTask), new[] { myData });
-
-            revisedAccordion1.EditElement(myData);
+            else
+                revisedAccordion1.EditElement(myData);
         }
 
         public void Remove(string taskId)
         {
             if (revisedAccordion1.InvokeRequired == true)
                 revisedAccordion1.BeginInvoke(new AccordionInvokerString(this.Remove), new[] { taskId });
-
-            revisedAccordion1.RemoveElement(taskId);
+            else
+                revisedAccordion1.RemoveElement(taskId);
         }
 
         public bool ShowDoneList
@@ -983,6 +984,7 @@ namespace ccToDoViewTaskForm
         {
             string clickedTid = taskId;
             Data localData = new Data();
+            this.data = GetAccordionList();
 
             switch (itemText)
             {
@@ -1020,6 +1022,7 @@ namespace ccToDoViewTaskForm
                     this.addEditTaskForm.ShowInTaskbar = false;
                     this.addEditTaskForm.ShowIcon = false;
                     this.addEditTaskForm.ShowDialog();
+                    this.addEditTaskForm.Dispose();
                     break;
                 case "Delete":
                     Data currentData = new Data();
@@ -1160,11 +1163,15 @@ namespace ccToDoViewTaskForm
                                     iterationTaskData = moveForwardTaskData;
                                 }
                                 else
+                                {
+                                    // the loop has just handled the last task found
+                                    iterationTaskData = null;
                                     break;
+                                }
                             }
-                            // After the loop, iterationTaskData is the last task reached: either
-                            // one whose refer is "0-0-0-0" or the last one found before a lookup
-                            // returned null. This call applies the action to that task.
+                            // After the loop, iterationTaskData is the last task reached, one
+                            // whose refer is "0-0-0-0", or null when a lookup returned nothing.
+                            // This call applies the action to that task.
                             if (iterationTaskData != null) RunDelegate(itemText, iterationTaskData.taskId);
                         }
                     }
@@ -1398,18 +1405,22 @@ namespace ccToDoViewTaskForm
             // threads are posted there.
             if (this.btSync.InvokeRequired)
                 btSync.BeginInvoke(new ButtonInvoker(this.StartAnimation));
-            
-            syncTimer.Start();            
+            else
+                syncTimer.Start();
         }
 
         public void StopAnimation()
         {
+            // Calls from other threads are posted to the button's thread.
+            if (this.btSync.InvokeRequired)
+            {
+                btSync.BeginInvoke(new ButtonInvoker(this.StopAnimation));
+                return;
+            }
+
             // Stops the frame changes first so no tick can overwrite the reset image set below.
             syncTimer.Stop();
             btSync.Synchronization = false;
-
-            if (this.btSync.InvokeRequired)
-                btSync.BeginInvoke(new ButtonInvoker(this.StopAnimation));
 
             // Resets the button to the first frame so the next animation starts from frame 0.
             btSync.CurrentBackgroundImage = Resources.icon_sync_1;

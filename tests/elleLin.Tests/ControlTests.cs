@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using ccToDoButtonControl;
 using ccToDoUtilityClass;
@@ -91,9 +93,17 @@ namespace elleLin.Tests
             var a = ShownAccordion();
             var asked = new List<string>();
             string details = null;
-            a.GetReferTaskDataDelegate = id => { asked.Add(id); return Task(id, "first"); };
+            a.GetReferTaskDataDelegate = id => { asked.Add(id); Data d = Task(id, "first"); d.when = new DateTime(2027, 1, 5); return d; };
             a.TaskDetailsClickedDelegate = (s, id) => details = id;
-            a.AddElement(Task("2-0-0-0", "followup", "1-0-0-0", "me@example.org"));
+            // a month name shorter than three letters
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("ja-JP");
+            try
+            {
+                a.AddElement(Task("2-0-0-0", "followup", "1-0-0-0", "me@example.org"));
+                Assert.Equal("ToDo : 5 1月 2027", ((RevisedContentsBox)Bars(a)[0].Tag).Controls.Find("lbToDoDate", true)[0].Text);
+            }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
             a.AddElement(Task("3-0-0-0", "plain"));
             Assert.Equal(new[] { "1-0-0-0" }, asked);
 
@@ -103,6 +113,11 @@ namespace elleLin.Tests
             Assert.False(a.IsDisposed);
             Raise(box.Controls.OfType<PictureBox>().Single(p => p.Visible), "OnClick", EventArgs.Empty);
             Assert.Equal("2-0-0-0", details);
+
+            // the same task, now with no reference, hides the follow-up box
+            a.EditElement(Task("2-0-0-0", "followup", null, "me@example.org"));
+            Assert.True(box.Visible);
+            Assert.DoesNotContain(box.Controls.Cast<Control>(), c => c.Visible && (c is PictureBox || c.Name == "lbWhat"));
         }
 
         [Fact]
