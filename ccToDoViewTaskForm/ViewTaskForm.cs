@@ -36,11 +36,11 @@ namespace ccToDoViewTaskForm
         private string clickedItemTaskId = "0-0-0-0";
         private string clickedElementTaskId;
         private ContextMenuStrip contextMenuToday;
-        private ToolStripMenuItem todayToolStripMenuItem;
         private ToolStripMenuItem tomorrowToolStripMenuItem;
+        private ToolStripMenuItem selectDateToolStripMenuItem;
 
         private ContextMenuStrip contextMenuTomorrow;
-        private ToolStripMenuItem todayToolStripMenuItem1;
+        private ToolStripMenuItem todayToolStripMenuItem;
         private ToolStripMenuItem selectOtherDateToolStripMenuItem;
         private Timer syncTimer;
         private RevisedAccordion revisedAccordion1;
@@ -133,10 +133,10 @@ namespace ccToDoViewTaskForm
             syncTimer = new Timer(components);
             lblDate = new Label();
             contextMenuToday = new ContextMenuStrip(components);
-            todayToolStripMenuItem = new ToolStripMenuItem();
             tomorrowToolStripMenuItem = new ToolStripMenuItem();
+            selectDateToolStripMenuItem = new ToolStripMenuItem();
             contextMenuTomorrow = new ContextMenuStrip(components);
-            todayToolStripMenuItem1 = new ToolStripMenuItem();
+            todayToolStripMenuItem = new ToolStripMenuItem();
             selectOtherDateToolStripMenuItem = new ToolStripMenuItem();
             contextMenuDone = new ContextMenuStrip(components);
             notDoneToolStripMenuItem = new ToolStripMenuItem();
@@ -182,43 +182,43 @@ namespace ccToDoViewTaskForm
             // 
             // contextMenuToday
             // 
-            this.contextMenuToday.Items.AddRange(new ToolStripItem[] { todayToolStripMenuItem, tomorrowToolStripMenuItem });
-            this.contextMenuToday.Name = "contextMenuDropDown";
+            this.contextMenuToday.Items.AddRange(new ToolStripItem[] { tomorrowToolStripMenuItem, selectDateToolStripMenuItem });
+            this.contextMenuToday.Name = "contextMenuToday";
             this.contextMenuToday.Size = new System.Drawing.Size(142, 48);
-            // 
-            // todayToolStripMenuItem
-            // 
-            this.todayToolStripMenuItem.Name = "todayToolStripMenuItem";
-            this.todayToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
-            this.todayToolStripMenuItem.Text = "Tomorrow";
-            this.todayToolStripMenuItem.Click += new System.EventHandler(this.todayToolStripMenuItem_Click);
             // 
             // tomorrowToolStripMenuItem
             // 
             this.tomorrowToolStripMenuItem.Name = "tomorrowToolStripMenuItem";
             this.tomorrowToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
-            this.tomorrowToolStripMenuItem.Text = "Select Date...";
-            this.tomorrowToolStripMenuItem.Click += new EventHandler(this.ToolStripMenuItem_Click);
+            this.tomorrowToolStripMenuItem.Text = "Tomorrow";
+            this.tomorrowToolStripMenuItem.Click += new System.EventHandler(this.tomorrowToolStripMenuItem_Click);
+            // 
+            // selectDateToolStripMenuItem
+            // 
+            this.selectDateToolStripMenuItem.Name = "selectDateToolStripMenuItem";
+            this.selectDateToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
+            this.selectDateToolStripMenuItem.Text = "Select Date...";
+            this.selectDateToolStripMenuItem.Click += new EventHandler(this.selectDateToolStripMenuItem_Click);
             // 
             // contextMenuTomorrow
             // 
-            this.contextMenuTomorrow.Items.AddRange(new ToolStripItem[] { this.todayToolStripMenuItem1, this.selectOtherDateToolStripMenuItem });
+            this.contextMenuTomorrow.Items.AddRange(new ToolStripItem[] { this.todayToolStripMenuItem, this.selectOtherDateToolStripMenuItem });
             this.contextMenuTomorrow.Name = "contextMenuTomorrow";
             this.contextMenuTomorrow.Size = new System.Drawing.Size(142, 48);
             // 
-            // todayToolStripMenuItem1
+            // todayToolStripMenuItem
             // 
-            this.todayToolStripMenuItem1.Name = "todayToolStripMenuItem1";
-            this.todayToolStripMenuItem1.Size = new System.Drawing.Size(141, 22);
-            this.todayToolStripMenuItem1.Text = "Today";
-            this.todayToolStripMenuItem1.Click += new System.EventHandler(this.todayToolStripMenuItem1_Click);
+            this.todayToolStripMenuItem.Name = "todayToolStripMenuItem";
+            this.todayToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
+            this.todayToolStripMenuItem.Text = "Today";
+            this.todayToolStripMenuItem.Click += new System.EventHandler(this.todayToolStripMenuItem_Click);
             // 
             // selectOtherDateToolStripMenuItem
             // 
             this.selectOtherDateToolStripMenuItem.Name = "selectOtherDateToolStripMenuItem";
             this.selectOtherDateToolStripMenuItem.Size = new System.Drawing.Size(141, 22);
             this.selectOtherDateToolStripMenuItem.Text = "Select Date...";
-            this.selectOtherDateToolStripMenuItem.Click += new EventHandler(this.ToolStripMenuItem_Click);
+            this.selectOtherDateToolStripMenuItem.Click += new EventHandler(this.selectDateToolStripMenuItem_Click);
             // 
             // contextMenuDone
             // 
@@ -1364,7 +1364,7 @@ namespace ccToDoViewTaskForm
         /// <summary>
         /// Shared by both "Select Date..." menu items.
         /// </summary>
-        private void ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void selectDateToolStripMenuItem_Click(object sender, EventArgs e)
         {
             CalendarForm calForm = new CalendarForm(DateTime.Today);
             calForm.StartPosition = FormStartPosition.CenterParent;
@@ -1379,11 +1379,7 @@ namespace ccToDoViewTaskForm
             }
         }
         
-        /// <summary>
-        /// Despite its name, this handler belongs to the menu item labelled "Tomorrow" and moves
-        /// the view to tomorrow.
-        /// </summary>
-        private void todayToolStripMenuItem_Click(object sender, EventArgs e)
+        private void tomorrowToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (this.NewDateDelegate != null) {
                 this.showDone = false;
@@ -1391,7 +1387,7 @@ namespace ccToDoViewTaskForm
             }
         }
 
-        private void todayToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void todayToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (this.NewDateDelegate != null) {
                 this.showDone = false;
