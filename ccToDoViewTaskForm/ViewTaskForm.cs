@@ -833,9 +833,7 @@ namespace ccToDoViewTaskForm
 
         public List<Data> GetAccordionList()
         {
-            List<Data> ls = new List<Data>();
-            ls = revisedAccordion1.GetListAccordionElements();
-            return ls;
+            return revisedAccordion1.GetListAccordionElements();
         }
 
         /// <summary>
@@ -916,15 +914,12 @@ namespace ccToDoViewTaskForm
         /// </summary>
         private void ElementRightClicked(object sender, string clickedTid)
         {
-            Data taskData = GetTaskInfoDelegate(clickedTid) as Data;
+            Data taskData = GetTaskInfoDelegate(clickedTid);
             if (taskData != null)
             {
-                // The context menu items are chosen by position. Item 2 is "Redate to Tomorrow"
-                // and item 3 is "Redate to Today", so reordering the menu items changes which one
-                // is hidden. Only the option that moves the task away from the shown date is
-                // offered.
-                contextMenuToDo.Items[3].Visible = (SelectedDate == DateTime.Today) ? false : true;
-                contextMenuToDo.Items[2].Visible = (SelectedDate == DateTime.Today) ? true : false;
+                // Only the option that moves the task away from the shown date is offered.
+                rescheduleTodayToolStripMenuItem.Visible = SelectedDate != DateTime.Today;
+                rescheduleTomorrowToolStripMenuItem.Visible = SelectedDate == DateTime.Today;
                 this.clickedElementTaskId = clickedTid;
                 if (taskData.done)
                     contextMenuDone.Show(Cursor.Position);
@@ -967,7 +962,7 @@ namespace ccToDoViewTaskForm
 
         private void TaskDetailsRightClicked(object sender, string taskId)
         {            
-            Data taskData = GetTaskInfoDelegate(taskId) as Data;
+            Data taskData = GetTaskInfoDelegate(taskId);
             if (taskData != null)
             {
                 clickedElementTaskId = taskId;
@@ -1025,7 +1020,6 @@ namespace ccToDoViewTaskForm
                     this.addEditTaskForm.Dispose();
                     break;
                 case "Delete":
-                    Data currentData = new Data();
                     this.CheckTaskRecursive(itemText, clickedTid);
                     break;
                 case "RescheduleTomorrow":
@@ -1435,9 +1429,8 @@ namespace ccToDoViewTaskForm
 
             currentImage++;
 
-            // Wraps after the eight frames loaded in the constructor. The count must match
-            // syncImageList.
-            if (currentImage == 8)
+            // Wraps after the frames loaded in the constructor.
+            if (currentImage == syncImageList.Count)
                 currentImage = 0;     
         }
 
