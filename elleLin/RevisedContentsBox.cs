@@ -29,73 +29,9 @@ namespace elleLin
     private int m_currentContentsBoxHeight = 0;
 
     private Font m_font = new Font("Arial", 12, FontStyle.Regular, GraphicsUnit.Pixel);
-    private EventHandler m_contentsBoxRightClicked;
+    public event EventHandler ContentsBoxRightClicked;
 
-    public event EventHandler ContentsBoxRightClicked
-    {
-      add
-      {
-        // Lock-free subscribe: the combined delegate is swapped in only if the field still holds
-        // the value read, otherwise the loop retries with the newer value, so concurrent adds are
-        // not lost.
-        EventHandler oldHandler;
-        EventHandler currHandler = m_contentsBoxRightClicked;
-        do
-        {
-          oldHandler = currHandler;
-          EventHandler newHandler = oldHandler + value;
-          currHandler = System.Threading.Interlocked.CompareExchange(
-             ref m_contentsBoxRightClicked, newHandler, oldHandler);
-        }
-        while (currHandler != oldHandler);
-      }
-      remove
-      {
-        // Same compare-and-swap retry as add; removing a handler that was never added leaves the
-        // field unchanged.
-        EventHandler oldHandler;
-        EventHandler currHandler = m_contentsBoxRightClicked;
-        do
-        {
-          oldHandler = currHandler;
-          EventHandler newHandler = oldHandler - value;
-          currHandler = System.Threading.Interlocked.CompareExchange(
-             ref m_contentsBoxRightClicked, newHandler, oldHandler);
-        }
-        while (currHandler != oldHandler);
-      }
-    }
-
-    private EventHandler m_taskDetailsClicked;
-    public event EventHandler TaskDetailsClicked
-    {
-      add
-      {
-        EventHandler oldHandler;
-        EventHandler currHandler = m_taskDetailsClicked;
-        do
-        {
-          oldHandler = currHandler;
-          EventHandler newHandler = oldHandler + value;
-          currHandler = System.Threading.Interlocked.CompareExchange(
-             ref m_taskDetailsClicked, newHandler, oldHandler);
-        }
-        while (currHandler != oldHandler);
-      }
-      remove
-      {
-        EventHandler oldHandler;
-        EventHandler currHandler = m_taskDetailsClicked;
-        do
-        {
-          oldHandler = currHandler;
-          EventHandler newHandler = oldHandler - value;
-          currHandler = System.Threading.Interlocked.CompareExchange(
-             ref m_taskDetailsClicked, newHandler, oldHandler);
-        }
-        while (currHandler != oldHandler);
-      }
-    }
+    public event EventHandler TaskDetailsClicked;
 
     /// <summary>
     /// Looks up the task that taskId refers to; a null result means no follow-up details are shown.
@@ -164,7 +100,7 @@ namespace elleLin
                 if ( GetReferTaskDataDelegate != null )
                   m_referData = GetReferTaskDataDelegate( this , Data.refer );
                 // Details are drawn only when the lookup produced data.
-                m_drawReferDetails = (m_referData != null) ? true : false;
+                m_drawReferDetails = m_referData != null;
                 if ( m_drawReferDetails ) {
                   lbWhat.Visible = lbWho.Visible = lbTags.Visible = lbToDoDate.Visible = true;
                 }
@@ -304,12 +240,12 @@ namespace elleLin
     {
       GraphicsPath path = new GraphicsPath();
 
-      int width = ( int )this.Width;
-      int height = ( int )this.Height;
+      int width = this.Width;
+      int height = this.Height;
       // Keeps the right and bottom arcs inside the control. For example, Width 200 and corner 5
       // give 194, so the arc covers columns 194 to 199 and the border stays visible.
-      int roundBoxWidth = Convert.ToInt32( width - ( CornerSize.Width + 1 ) );
-      int roundBoxHeight = Convert.ToInt32( height - ( CornerSize.Height + 1 ) );
+      int roundBoxWidth = width - ( CornerSize.Width + 1 );
+      int roundBoxHeight = height - ( CornerSize.Height + 1 );
 
       Rectangle topLeftArc = new Rectangle( 0 , 0 , CornerSize.Width , CornerSize.Height );
       Rectangle topRightArc = new Rectangle( roundBoxWidth , 0 , CornerSize.Width , CornerSize.Height );
@@ -363,10 +299,10 @@ namespace elleLin
     {
       GraphicsPath path = new GraphicsPath();
 
-      int width = ( int )referBoxSize.Width;
-      int height = ( int )referBoxSize.Height;
-      int roundBoxWidth = Convert.ToInt32( width - ( CornerSize.Width + 1 ) );
-      int roundBoxHeight = Convert.ToInt32( height - ( CornerSize.Height + 1 ) );
+      int width = referBoxSize.Width;
+      int height = referBoxSize.Height;
+      int roundBoxWidth = width - ( CornerSize.Width + 1 );
+      int roundBoxHeight = height - ( CornerSize.Height + 1 );
 
       Rectangle topLeftArc = new Rectangle( location.X , location.Y , CornerSize.Width , CornerSize.Height );
       Rectangle topRightArc = new Rectangle( location.X + roundBoxWidth , location.Y , CornerSize.Width , CornerSize.Height );
@@ -486,10 +422,7 @@ namespace elleLin
       float maxWidth = 0;
 
       if ( text == null ) text = "";
-      string chrLF = "\n";
-      char[] LF = chrLF.ToCharArray();
-      string[] strNewlineSplited = text.Split( LF );
-      foreach ( string txt in strNewlineSplited ) {
+      foreach ( string txt in text.Split( '\n' ) ) {
         using ( Graphics graphics = this.CreateGraphics() ) {
           SizeF size = graphics.MeasureString( txt , textFont );
 
@@ -532,8 +465,8 @@ namespace elleLin
     private void RevisedContentsBox_MouseUp(object sender , MouseEventArgs e)
     {
       if ( e.Button == MouseButtons.Right ) {
-        if ( m_contentsBoxRightClicked != null )
-          m_contentsBoxRightClicked( this , null );
+        if ( ContentsBoxRightClicked != null )
+          ContentsBoxRightClicked( this , null );
       }
     }
 
@@ -542,8 +475,8 @@ namespace elleLin
     /// </summary>
     private void pictureBox1_Click(object sender , EventArgs e)
     {
-      if( m_taskDetailsClicked != null )
-        m_taskDetailsClicked( this , null );
+      if( TaskDetailsClicked != null )
+        TaskDetailsClicked( this , null );
     }
   }
 }

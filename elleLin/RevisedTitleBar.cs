@@ -293,10 +293,8 @@ namespace elleLin
             // The right and bottom corner boxes start one pixel in, so the arcs end at Width - 1
             // and Height - 1 and the border stays inside the client area. Example: 237 x 35 with 5
             // x 5 corners gives x1 = 231 and y1 = 29, so the right arcs end at x = 236.
-            int x1 = System.Convert.ToInt32(w - (CornerSize.Width + 1));
-            int y1 = System.Convert.ToInt32(h - (CornerSize.Height + 1));
-            int smallx1 = System.Convert.ToInt32(w - x1);
-            int smally1 = System.Convert.ToInt32(h - y1);
+            int x1 = w - (CornerSize.Width + 1);
+            int y1 = h - (CornerSize.Height + 1);
 
             // build the shape    
             Rectangle r0 = new Rectangle(0, 0, CornerSize.Width, CornerSize.Height);
