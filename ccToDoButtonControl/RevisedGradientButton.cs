@@ -610,7 +610,7 @@ namespace ccToDoButtonControl
 			{
 				base.OnKeyUp(e);
 
-				if ((e.KeyCode == Keys.Space) || (e.KeyCode == Keys.Return) || (e.KeyCode == Keys.Return))
+				if ((e.KeyCode == Keys.Space) || (e.KeyCode == Keys.Return))
 				{
 					PerformClick();
 					if (!IsToggleButton)
@@ -774,7 +774,7 @@ namespace ccToDoButtonControl
 		}
 		#endregion
 
-		#region privieve method
+		#region private method
 
 		/// <summary>
 		/// When this button has focus draw a focus rectangle in it's

@@ -260,22 +260,22 @@ namespace ccToDoCalendarForm {
         /// </summary>
         /// <param name="date">The date whose weekday should be shown as pressed.</param>
         private void SetWeekdaySelection(DateTime date) {
-            RevisedGradientButton clickedButton;
+            RevisedGradientButton button;
             // Any RevisedGradientButton on the form with a three-character caption is treated as a
             // weekday button. OK, Today, Tomorrow and Cancel are skipped by their length.
-            foreach (Control cli in this.Controls) {
-                if (cli is RevisedGradientButton) {
-                    clickedButton = cli as RevisedGradientButton;
-                    if (clickedButton.Caption.Length == 3) {
+            foreach (Control control in this.Controls) {
+                if (control is RevisedGradientButton) {
+                    button = control as RevisedGradientButton;
+                    if (button.Caption.Length == 3) {
                         // Only dates from today through today + 6 can light a button. The match
                         // compares the caption's first three letters with the English DayOfWeek
                         // name, e.g. "Fri" with "friday".
                         if (date >= DateTime.Today.AddDays(7) || date < DateTime.Today)
-                            clickedButton.Clicked = false;
-                        else if (clickedButton.Caption.ToLower().Substring(0, 3) == date.DayOfWeek.ToString().ToLower().Substring(0, 3))
-                            clickedButton.Clicked = true;
+                            button.Clicked = false;
+                        else if (button.Caption.ToLower().Substring(0, 3) == date.DayOfWeek.ToString().ToLower().Substring(0, 3))
+                            button.Clicked = true;
                         else
-                            clickedButton.Clicked = false;
+                            button.Clicked = false;
                     }
                 }
             }

@@ -114,25 +114,25 @@ namespace ccToDoProxy {
         static extern int ccToDo_GetWhatLength(IntPtr data);
 
         [DllImport("ccTodoLib.dll", CallingConvention=CallingConvention.Cdecl)]
-        static extern int ccToDo_GetWhat(IntPtr data, byte[] what, int bufferLenght);
+        static extern int ccToDo_GetWhat(IntPtr data, byte[] what, int bufferLength);
 
         [DllImport("ccTodoLib.dll", CallingConvention=CallingConvention.Cdecl)]
         static extern int ccToDo_GetNotesLength(IntPtr data);
 
         [DllImport("ccTodoLib.dll", CallingConvention = CallingConvention.Cdecl)]
-        static extern int ccToDo_GetNotes(IntPtr data, byte[] notes, int bufferLenght);
+        static extern int ccToDo_GetNotes(IntPtr data, byte[] notes, int bufferLength);
 
         [DllImport("ccTodoLib.dll", CallingConvention = CallingConvention.Cdecl)]
         static extern int ccToDo_GetTagsLength(IntPtr data);
 
         [DllImport("ccTodoLib.dll", CallingConvention = CallingConvention.Cdecl)]
-        static extern int ccToDo_GetTags(IntPtr data, byte[] tags, int bufferLenght);
+        static extern int ccToDo_GetTags(IntPtr data, byte[] tags, int bufferLength);
 
         [DllImport("ccTodoLib.dll", CallingConvention=CallingConvention.Cdecl)]
         static extern int ccToDo_GetWhoLength(IntPtr data);
 
         [DllImport("ccTodoLib.dll", CallingConvention=CallingConvention.Cdecl)]
-        static extern int ccToDo_GetWho(IntPtr data, byte[] who, int bufferLenght);
+        static extern int ccToDo_GetWho(IntPtr data, byte[] who, int bufferLength);
 
         [DllImport("ccTodoLib.dll", CallingConvention=CallingConvention.Cdecl)]
         static extern int ccToDo_GetYear(IntPtr data);
@@ -150,7 +150,7 @@ namespace ccToDoProxy {
         static extern int ccToDo_GetRefer(IntPtr data, [MarshalAs(UnmanagedType.LPStruct)] TaskId idbuffer);
 
         [DllImport("ccTodoLib.dll", CallingConvention = CallingConvention.Cdecl)]
-        static extern int ccToDo_GetTagsForDate(byte[] dbname, byte[] username, int year, int month, int day, byte[] tags, int bufferLenght);
+        static extern int ccToDo_GetTagsForDate(byte[] dbname, byte[] username, int year, int month, int day, byte[] tags, int bufferLength);
 
         [DllImport("ccTodoLib.dll", CallingConvention=CallingConvention.Cdecl)]
         static extern int ccToDo_GetHead(byte[] dbname, byte[] username, byte[] buffer);
@@ -396,7 +396,7 @@ namespace ccToDoProxy {
                 // out-of-range year, month or day from the library makes this constructor throw.
                 taskData.when = new DateTime(ccToDo_GetYear(infoPtr), ccToDo_GetMonth(infoPtr), ccToDo_GetDay(infoPtr));
                 // Only the value 1 counts as done. Any other value reads as open.
-                taskData.done = (ccToDo_IsTaskDone(infoPtr) == 1 ? true : false);
+                taskData.done = ccToDo_IsTaskDone(infoPtr) == 1;
                 taskData.tags = (Encoding.UTF8.GetString(tagsBuffer)).Trim(new char[2] {'\0', ' '});
 
                 taskData.notes = (Encoding.UTF8.GetString(notesBuffer)).Trim(new char[2] { '\0', ' ' });
