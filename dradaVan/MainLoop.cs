@@ -255,7 +255,7 @@ namespace dradaVan
             get { return loggedInUser; }
             set
             {
-                loggedInUser = value; ;
+                loggedInUser = value;
             }
         }
 
@@ -439,7 +439,7 @@ namespace dradaVan
                     }
                     else if ((m_dateSelection == DateSelection.Tomorrow) && (DateTime.Today.AddDays(1) != SelectedDate))
                     {
-                        SelectedDate = DateTime.Today.AddDays(1); ;
+                        SelectedDate = DateTime.Today.AddDays(1);
                         viewTaskForm.SyncData(GetTasksForTag(SelectedDate, viewTaskForm.ShowDoneList, viewTaskForm.CurrentTagFilter));
                     }
                     else
@@ -462,9 +462,7 @@ namespace dradaVan
             if (CheckIfViewTaskFormIsOpen())
                 viewTaskForm.StopAnimation();
             
-            List<ccToDoUtilityClass.Data> newList = new List<ccToDoUtilityClass.Data>();
-
-            newList = GetTasks(DateTime.Today, false);
+            List<ccToDoUtilityClass.Data> newList = GetTasks(DateTime.Today, false);
 
             // Compare newList with referenceList and calculate difference, then set NumNewTask accordingly.
             int numNewTasks = 0;
@@ -863,7 +861,7 @@ namespace dradaVan
                                 {
                                     reader.MoveToNextAttribute();
                                     if (reader.Name.ToLower() == "status")
-                                        success = (reader.Value.ToLower() == "true") ? true : false;
+                                        success = reader.Value.ToLower() == "true";
                                 }
 
                                 break;
@@ -1280,8 +1278,7 @@ namespace dradaVan
 
         ccToDoUtilityClass.Data GetTaskInfo(string tid)
         {
-            ccToDoUtilityClass.Data data = dradaVanInterface.GetTaskInfo(tid);
-            return data;
+            return dradaVanInterface.GetTaskInfo(tid);
         }
 
         string GetTagsForDate(DateTime date)
@@ -1292,8 +1289,7 @@ namespace dradaVan
         // Gets the taskid of the followup task (if it exists) for the specified taskid
         string GetFollowupTask(string tid)
         {
-            string taskid = dradaVanInterface.GetFollowupTaskFor(tid);
-            return taskid;
+            return dradaVanInterface.GetFollowupTaskFor(tid);
         }
 
         DateTime GetSelectedDate()
@@ -1327,7 +1323,6 @@ namespace dradaVan
 
         List<ccToDoUtilityClass.Data> GetTasks(System.DateTime date, bool done)
         {
-            ccToDoUtilityClass.Data data = new ccToDoUtilityClass.Data();
             List<string> temp = new List<string>();
             List<ccToDoUtilityClass.Data> tasks = new List<ccToDoUtilityClass.Data>();
 
@@ -1348,7 +1343,6 @@ namespace dradaVan
 
         List<ccToDoUtilityClass.Data> GetTasksForTag(System.DateTime date, bool done, string tag)
         {
-            ccToDoUtilityClass.Data data = new ccToDoUtilityClass.Data();
             List<string> temp = new List<string>();
             List<ccToDoUtilityClass.Data> tasks = new List<ccToDoUtilityClass.Data>();
 
@@ -1581,7 +1575,6 @@ namespace dradaVan
                 form.ProgressBarValue = 0;
                 form.Explanation = "Downloading...";
 
-                Point pOld = form.Location;
                 Application.DoEvents();
 
                 using (System.Net.WebClient wc = new System.Net.WebClient())

@@ -12,10 +12,10 @@ namespace dradaVan
 {
     class Sync
     {
-    #region enums
+    #region delegates
         public delegate void OnChangeConnected(object sender, bool connected);
         public delegate void OnShowMessageDialog(object sender);
-    #endregion enums
+    #endregion delegates
 
     #region attributes
         // all members that need to be garbage collected must always be declared as attributes, so that the garbage collector
@@ -256,11 +256,10 @@ namespace dradaVan
                             #region read response
                             using (WebResponse recResponse = sendRequest.GetResponse())
                             {
-                                string recVersion = ((HttpWebResponse)recResponse).StatusDescription;
                                 using (Stream recStream = recResponse.GetResponseStream())
                                 using (StreamReader reader2 = new StreamReader(recStream))
                                 {
-                                    string commitResponse = reader2.ReadToEnd();
+                                    reader2.ReadToEnd();
                                 }
                             }
                             #endregion read response
